@@ -1,0 +1,5 @@
+namespace IntegrationKSSS.WebService.Infrastructure.Repositories;
+
+public abstract class KsssRepositoryBase
+{
+}

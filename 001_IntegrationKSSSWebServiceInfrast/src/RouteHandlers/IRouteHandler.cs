@@ -1,0 +1,6 @@
+namespace IntegrationKSSS.WebService.Infrastructure.RouteHandlers;
+
+public interface IRouteHandler
+{
+    void Register(WebApplication webApplication);
+}

@@ -1,0 +1,7 @@
+namespace IntegrationKSSS.WebService.Infrastructure.Repositories
+{
+    public interface IKsssRepository
+    {
+        Task<string> WriteKsssData(Dictionary<string, string> ksss);
+    }
+}
