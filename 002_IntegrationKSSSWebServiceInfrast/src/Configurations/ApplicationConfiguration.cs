@@ -26,6 +26,11 @@ namespace IntegrationKSSS.WebService.Infrastructure.Configurations
 
             webApplicationBuilder.Services
                 .AddSingleton<IKsssRepository, KsssRepository>();
+
+            webApplicationBuilder.Services
+                .AddAuthorization()
+                .AddAuthentication("Basic")
+                .AddScheme<AuthenticationSchemeOptions, BasicAuthenticationHandler>("Basic", null);
         }
 
 

@@ -3,12 +3,21 @@ using IntegrationKSSS.WebService.Infrastructure.Models;
 namespace IntegrationKSSS.WebService.Infrastructure.Data
 {
     using Microsoft.EntityFrameworkCore;
+    using Microsoft.Extensions.Configuration;
 
     public class LorriVioDbContext : DbContext
     {
         public DbSet<RndtSp> RndtSp => Set<RndtSp>();
         public DbSet<RndtSpIc> RndtSpIc => Set<RndtSpIc>();
         public DbSet<RndtSpIi> RndtSpIi => Set<RndtSpIi>();
+
+        private static readonly string ConnectionString = new ConfigurationBuilder()
+            .AddJsonFile(Path.Combine(AppContext.BaseDirectory, "appsettings.json"))
+            .Build()
+            .GetConnectionString("LorriVio");
+
+        protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
+            => optionsBuilder.UseNpgsql(ConnectionString);
 
         protected override void OnModelCreating(ModelBuilder modelBuilder)
         {

@@ -7,7 +7,7 @@ namespace IntegrationKSSS.WebService.Infrastructure.RouteHandlers
     {
         public void Register(WebApplication webApplication)
         {
-            webApplication.MapPost("ksss", KsssFunctions.WriteKsss);
+            webApplication.MapPost("ksss", KsssFunctions.WriteKsss).RequireAuthorization();
         }
     }
 }
