@@ -65,6 +65,7 @@ namespace IntegrationKSSS.Tests
 
         private Task<HttpResponseMessage> PostKsss(decimal sp, string authorization)
         {
+            // Each post starts from no rows for its specification, whatever an earlier run left.
             using (var db = new LorriVioDbContext())
             {
                 db.RndtSpIi.Where(r => r.SP == sp).ExecuteDelete();
