@@ -40,6 +40,6 @@ CREATE TABLE IF NOT EXISTS "FRITOMES3_DEV"."RNDT_SP_II" (
 
 CREATE SCHEMA IF NOT EXISTS fritomes3_ent2;
 
-CREATE TABLE IF NOT EXISTS fritomes3_ent2.sys_user (password varchar(100) NOT NULL);
+CREATE TABLE IF NOT EXISTS fritomes3_ent2.sys_user (login varchar(100) NOT NULL, password varchar(100) NOT NULL);
 
 CREATE TABLE IF NOT EXISTS fritomes3_ent2.rndt_user (login varchar(100) NOT NULL);

@@ -18,6 +18,7 @@ namespace IntegrationKSSS.Tests
     {
         private const string Login = "ksss_test";
         private const string Password = "ksss_secret";
+        private const string OtherLogin = "ksss_other";
 
         private readonly HttpClient _client;
 
@@ -25,10 +26,10 @@ namespace IntegrationKSSS.Tests
         {
             _client = factory.CreateClient();
             using var db = new LorriVioDbContext();
-            db.Database.ExecuteSql($"DELETE FROM fritomes3_ent2.rndt_user WHERE login = {Login}");
-            db.Database.ExecuteSql($"DELETE FROM fritomes3_ent2.sys_user WHERE password = {Password}");
-            db.Database.ExecuteSql($"INSERT INTO fritomes3_ent2.rndt_user VALUES ({Login})");
-            db.Database.ExecuteSql($"INSERT INTO fritomes3_ent2.sys_user VALUES ({Password})");
+            db.Database.ExecuteSql($"DELETE FROM fritomes3_ent2.rndt_user WHERE login IN ({Login}, {OtherLogin})");
+            db.Database.ExecuteSql($"DELETE FROM fritomes3_ent2.sys_user WHERE login IN ({Login}, {OtherLogin})");
+            db.Database.ExecuteSql($"INSERT INTO fritomes3_ent2.rndt_user VALUES ({Login}), ({OtherLogin})");
+            db.Database.ExecuteSql($"INSERT INTO fritomes3_ent2.sys_user VALUES ({Login}, {Password}), ({OtherLogin}, 'other_secret')");
         }
 
         [Fact]
@@ -54,6 +55,7 @@ namespace IntegrationKSSS.Tests
         [InlineData(null)]
         [InlineData("Basic !not-base64!")]
         [InlineData("Basic a3Nzc190ZXN0Ondyb25n")] // ksss_test:wrong
+        [InlineData("Basic a3Nzc190ZXN0Om90aGVyX3NlY3JldA==")] // ksss_test:other_secret, ksss_other's password
         public async Task PostKsss_WithoutValidCredentials_Answers401AndWritesNothing(string authorization)
         {
             var response = await PostKsss(900002, authorization);

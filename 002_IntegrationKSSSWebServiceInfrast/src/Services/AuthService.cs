@@ -8,7 +8,7 @@ namespace IntegrationKSSS.WebService.Infrastructure.Services
     {
         public async Task<bool> Auth(string login, string password)
         {
-            var query = "SELECT CASE WHEN EXISTS(SELECT 1 FROM FRITOMES3_ENT2.SYS_USER A, FRITOMES3_ENT2.RNDT_USER B WHERE B.LOGIN = @login AND A.PASSWORD = @password) THEN 1 ELSE 0 END";
+            var query = "SELECT CASE WHEN EXISTS(SELECT 1 FROM FRITOMES3_ENT2.SYS_USER A, FRITOMES3_ENT2.RNDT_USER B WHERE A.LOGIN = B.LOGIN AND B.LOGIN = @login AND A.PASSWORD = @password) THEN 1 ELSE 0 END";
             var parameters = new Dictionary<string, object> { { "@login", login }, { "@password", password } };
             using var db = new LorriVioDbContext();            
             using var con = db.Database.GetDbConnection();           
