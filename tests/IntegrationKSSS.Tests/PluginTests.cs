@@ -54,8 +54,8 @@ namespace IntegrationKSSS.Tests
         }
 
         [Theory]
-        [InlineData("", "", "CREATE", "KSSS_KSSS=;KSSS_ProductBrand=7;KSSS_ProductNameRus=")]
-        [InlineData("5001", "1", "CHANGE", "KSSS_KSSS=5001;KSSS_ProductBrand=7;KSSS_ProductNameRus=")]
+        [InlineData("", "", "CREATE", "KSSS_KSSS=;KSSS_ProductBrand=7;KSSS_ProductNameRus=;KSSS_Pack=Bottle")]
+        [InlineData("5001", "1", "CHANGE", "KSSS_KSSS=5001;KSSS_ProductBrand=7;KSSS_ProductNameRus=;KSSS_Pack=Bottle")]
         [InlineData("5001", "0", "UNLOAD", "KSSS_KSSS=5001")]
         public void KsssButton_WritesTheActionAndItsFields(string ksss, string insert, string action, string fields)
         {
@@ -63,6 +63,7 @@ namespace IntegrationKSSS.Tests
             _connection.Database.ExecuteSqlCommand("INSERT INTO RndSuite.Brands VALUES (6, 'Other'), (7, 'Lorri')");
             _connection.RndvIpIeAu.Add(new RndvIpIeAu { IE = 15, VERSION = 2, VALUE = "Brands" });
             _connection.RndvIpIeAu.Add(new RndvIpIeAu { IE = 15, VERSION = 1, VALUE = "OldBrands" });
+            _connection.RndvIpIeAu.Add(new RndvIpIeAu { IE = 18, VERSION = 1, VALUE = "Brands" }); // no row holds its value
             var status = new InfoField { ID = 13, ShortDescription = "KSSS_Status" };
             AddSpecification(new InfoCard { ShortDescription = "KSSS_Data" }, new InfoCard
             {
@@ -75,7 +76,8 @@ namespace IntegrationKSSS.Tests
                     new InfoField { ID = 14, ShortDescription = "KSSS_Density", InfoFieldValue = "0.85" },
                     new InfoField { ID = 15, ShortDescription = "KSSS_ProductBrand", InfoFieldValue = "Lorri" },
                     new InfoField { ID = 16, ShortDescription = "KSSS_ProductNameRus" },
-                    new InfoField { ID = 17, ShortDescription = "Comment", InfoFieldValue = "not sent" }
+                    new InfoField { ID = 17, ShortDescription = "Comment", InfoFieldValue = "not sent" },
+                    new InfoField { ID = 18, ShortDescription = "KSSS_Pack", InfoFieldValue = "Bottle" }
                 }
             });
 
@@ -89,6 +91,21 @@ namespace IntegrationKSSS.Tests
             Assert.True(Guid.TryParse(sent["Guid"], out _));
             Assert.Equal(("42", action), (sent["SP"], sent["ACTION"]));
             Assert.Equal(fields, string.Join(";", sent.Skip(3).Select(field => $"{field.Key}={field.Value}")));
+        }
+
+        [Fact]
+        public void KsssButton_WithoutStatusField_StillWritesTheFileAndAnswersSuccess()
+        {
+            AddSpecification(new InfoCard
+            {
+                ShortDescription = "KSSS",
+                InfoFields = new List<IInfoField> { new InfoField { ID = 11, ShortDescription = "KSSS_KSSS", InfoFieldValue = "5001" } }
+            });
+
+            var result = Execute(CreateButton(KsssAssembly), new Specification { ID = 42, Version = 1 });
+
+            Assert.Equal(("Файл успешно сохранен", MessageType.Done), (result.Message, result.MessageType));
+            Assert.True(File.Exists(Path.Combine(_documents, "JsonKSSSFiles", "KSSS_42.json")));
         }
 
         [Fact]

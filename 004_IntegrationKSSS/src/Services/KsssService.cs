@@ -110,7 +110,10 @@ namespace IntegrationKSSS.Services
             logger.Info(MessageList.KsssSaved.Eng);
             // Status is set only after the file is written, so an exception while writing leaves
             // the previous status in place.
-            ksssStatusInfoField.InfoFieldValue = "Success";
+            if (ksssStatusInfoField != null)
+            {
+                ksssStatusInfoField.InfoFieldValue = "Success";
+            }
             return new()
             {
                 Message = MessageList.KsssSaved.Rus,
@@ -232,10 +235,8 @@ namespace IntegrationKSSS.Services
                 var sqlText = $"SELECT Id FROM [RndSuite].[{typeRelation.Replace("]", "]]")}] WHERE [Name] = @Name";
                 var sqlParameters = new SqlParameter("@Name", value);
 
-                // FirstOrDefault on int yields 0 when no row matches, so a non-empty relation with
-                // an unmatched name still returns 0 and the caller writes "0" rather than the raw
-                // text.
-                result = _dbConnection.Database.SqlQuery<int>(sqlText, sqlParameters).FirstOrDefault();
+                // With no matching row the result stays null and the caller writes the raw text.
+                result = _dbConnection.Database.SqlQuery<int?>(sqlText, sqlParameters).FirstOrDefault();
             }
 
             return result;
