@@ -60,7 +60,7 @@ namespace IntegrationKSSS.WebService.Infrastructure.Data
             {
                 entity.ToTable("RNDT_SP_IC", "FRITOMES3_DEV");
 
-                entity.HasKey(e => new { e.SP_VERSION, e.IC, e.ICNODE });
+                entity.HasKey(e => new { e.SP, e.SP_VERSION, e.IC, e.ICNODE });
 
                 entity.Property(e => e.SP_VERSION)
                     .HasColumnName("SP_VERSION")
@@ -92,7 +92,7 @@ namespace IntegrationKSSS.WebService.Infrastructure.Data
             {
                 entity.ToTable("RNDT_SP_II", "FRITOMES3_DEV");
 
-                entity.HasKey(e => new { e.SP_VERSION, e.IC, e.ICNODE, e.II, e.IINODE });
+                entity.HasKey(e => new { e.SP, e.SP_VERSION, e.IC, e.ICNODE, e.II, e.IINODE });
 
                 entity.Property(e => e.SP_VERSION)
                     .HasColumnName("SP_VERSION")
