@@ -1,8 +1,12 @@
+using Microsoft.Extensions.Configuration;
+
 namespace IntegrationKSSS.WebService.Infrastructure.Cryptography;
 
 public static class AesConfiguration
 {
-    public const string Key = "REPLACE_WITH_32_CHAR_SECRET_KEY!";
+    public static readonly string Key = new ConfigurationBuilder()
+        .AddJsonFile(Path.Combine(AppContext.BaseDirectory, "appsettings.json"))
+        .Build()["Aes:Key"];
 
     public static byte[] IV;
 }

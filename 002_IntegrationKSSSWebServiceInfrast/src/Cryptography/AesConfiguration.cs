@@ -1,3 +1,4 @@
+using Microsoft.Extensions.Configuration;
 using System.Text;
 
 namespace IntegrationKSSS.WebService.Infrastructure.Cryptography
@@ -5,9 +6,11 @@ namespace IntegrationKSSS.WebService.Infrastructure.Cryptography
     public static class AesConfiguration
     {
         /// <summary>
-        /// Ключ AES. 16,24,32 байта длиной.
+        /// Ключ AES. 16,24,32 байта длиной. Задаётся в appsettings.json (Aes:Key).
         /// </summary>
-        public const string Key = "REPLACE_WITH_32_CHAR_SECRET_KEY!";
+        public static readonly string Key = new ConfigurationBuilder()
+            .AddJsonFile(Path.Combine(AppContext.BaseDirectory, "appsettings.json"))
+            .Build()["Aes:Key"];
         /// <summary>
         /// Вектор инициализации для AES. Фиксированный для того чтоб расшифровывать в клиенте
         /// </summary>
