@@ -17,7 +17,7 @@ public static class ApplicationConfiguration
     {
         webApplicationBuilder.Configuration.SetBasePath(Directory.GetCurrentDirectory());
         webApplicationBuilder.Configuration.AddJsonFile("appsettings.json", optional: false);
-        webApplicationBuilder.Configuration.AddJsonFile("nlog.config", optional: false);
+        LogManager.Setup().LoadConfigurationFromFile("nlog.config", optional: false);
         
         webApplicationBuilder.Logging.ClearProviders();
         webApplicationBuilder.Logging.SetMinimumLevel(Microsoft.Extensions.Logging.LogLevel.Trace);
