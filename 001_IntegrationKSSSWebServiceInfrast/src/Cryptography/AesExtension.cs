@@ -8,7 +8,7 @@ public static class AesExtension
     public static string DecryptString(this string cipherText, string key, byte[] IV)
     {
         // Instantiate a new Aes object to perform string symmetric decryption
-        Aes encryptor = Aes.Create();
+        using Aes encryptor = Aes.Create();
 
         encryptor.Mode = CipherMode.CBC;
 
@@ -22,7 +22,7 @@ public static class AesExtension
         MemoryStream memoryStream = new MemoryStream();
 
         // Instantiate a new decryptor from our Aes object
-        ICryptoTransform aesDecryptor = encryptor.CreateDecryptor();
+        using ICryptoTransform aesDecryptor = encryptor.CreateDecryptor();
 
         // Instantiate a new CryptoStream object to process the data and write it to the 
         // memory stream

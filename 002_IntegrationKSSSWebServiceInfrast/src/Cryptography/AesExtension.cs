@@ -21,7 +21,7 @@ namespace IntegrationKSSS.WebService.Infrastructure.Cryptography
             aesAlg.IV = iv;
 
             // Создание дескриптора расшифровывания
-            ICryptoTransform decryptor = aesAlg.CreateDecryptor(aesAlg.Key, aesAlg.IV);
+            using ICryptoTransform decryptor = aesAlg.CreateDecryptor(aesAlg.Key, aesAlg.IV);
 
             // Создание потока для расшифровки последовательного потока
             using MemoryStream msDecrypt = new MemoryStream(cipherBytes);
