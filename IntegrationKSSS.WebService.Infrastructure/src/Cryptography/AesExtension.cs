@@ -10,7 +10,6 @@ namespace IntegrationKSSS.WebService.Infrastructure.Cryptography
         public static string DecryptString(this string cipherText, string key, byte[] IV)
         {
             //iv - инициализирующий вектор размерностью 16. Должен быть у шифрования, расшифровки, key
-            byte[] iv = IV;
 
             // Подготовка Cipher Текст  к расшифровке
             byte[] cipherBytes = Convert.FromBase64String(cipherText);
@@ -18,7 +17,7 @@ namespace IntegrationKSSS.WebService.Infrastructure.Cryptography
             // Создание дескриптора для AES алгоритма, установка полученного ключа(key) и временного вектора (iv)
             using Aes aesAlg = Aes.Create();
             aesAlg.Key = Encoding.UTF8.GetBytes(key);
-            aesAlg.IV = iv;
+            aesAlg.IV = IV;
 
             // Создание дескриптора расшифровывания
             using ICryptoTransform decryptor = aesAlg.CreateDecryptor(aesAlg.Key, aesAlg.IV);
@@ -29,9 +28,7 @@ namespace IntegrationKSSS.WebService.Infrastructure.Cryptography
             using StreamReader srDecrypt = new StreamReader(csDecrypt);
 
             // Чтение всех данных
-            string plaintext = srDecrypt.ReadToEnd();
-
-            return plaintext;
+            return srDecrypt.ReadToEnd();
         }      
     }
 }

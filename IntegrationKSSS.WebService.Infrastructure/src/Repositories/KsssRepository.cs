@@ -14,8 +14,6 @@ namespace IntegrationKSSS.WebService.Infrastructure.Repositories
             {
                 try
                 {
-                    string response = string.Empty;
-
                     decimal ssDev = Convert.ToDecimal(ksssDictionary["ss_dev"]);
 
                     var specification = new RndtSp
@@ -46,14 +44,13 @@ namespace IntegrationKSSS.WebService.Infrastructure.Repositories
                             SS = ssDev
                         };                        
                         rndtContext.Add(infoCardKsss);
-                        var infoCardKsssId = infoCardKsss.IC;
 
-                        var dictionary = ksssDictionary["table_" + nameInfoCard.TrimStart(StartString)];
-                        if (!string.IsNullOrWhiteSpace(dictionary))
+                        var infoElements = ksssDictionary["table_" + nameInfoCard.TrimStart(StartString)];
+                        if (!string.IsNullOrWhiteSpace(infoElements))
                         {
-                            foreach (var dictionaryPart in dictionary.Split("$$"))
+                            foreach (var infoElementPart in infoElements.Split("$$"))
                             {
-                                string[] keyValue = dictionaryPart.Split("&&");
+                                string[] keyValue = infoElementPart.Split("&&");
                                 if (keyValue.Length == 2)
                                 {
                                     string infoElement = keyValue[0];
@@ -62,7 +59,7 @@ namespace IntegrationKSSS.WebService.Infrastructure.Repositories
                                     {
                                         SP = specificationId,
                                         SP_VERSION = specification.SP_VERSION,
-                                        IC = infoCardKsssId,
+                                        IC = infoCardKsss.IC,
                                         ICNODE = infoCardKsss.ICNODE,
                                         II = GetHashCode(infoElement),
                                         II_SHORT_DESC = infoElement,
@@ -78,7 +75,7 @@ namespace IntegrationKSSS.WebService.Infrastructure.Repositories
                     }
                     await rndtContext.SaveChangesAsync();
 
-                    return response;
+                    return string.Empty;
                 }
                 catch (Exception ex)
                 {
