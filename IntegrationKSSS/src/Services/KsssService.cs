@@ -105,7 +105,7 @@ namespace IntegrationKSSS.Services
             }
 
             var saveFilePath = GetSaveFilePath(specification.ID);
-            var file = Serialization(ksssDictionary, saveFilePath);
+            Serialization(ksssDictionary, saveFilePath);
 
             logger.Info(MessageList.KsssSaved.Eng);
             // Status is set only after the file is written, so an exception while writing leaves
@@ -164,7 +164,7 @@ namespace IntegrationKSSS.Services
             {
                 return "CREATE";
             }
-            else if (!isKsssServiceEmpty & ksssInsert)
+            else if (!isKsssServiceEmpty && ksssInsert)
             {
                 return "CHANGE";
             }
@@ -190,8 +190,7 @@ namespace IntegrationKSSS.Services
 
             // One file per specification id, so a later export of the same specification
             // overwrites the earlier file.
-            var saveFilePath = $"{directoryPath}/KSSS_{specificationId}.json";
-            return saveFilePath;
+            return $"{directoryPath}/KSSS_{specificationId}.json";
         }
 
         /// <summary>

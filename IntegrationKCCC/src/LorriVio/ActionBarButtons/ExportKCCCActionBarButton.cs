@@ -32,7 +32,7 @@ namespace IntegrationKCCC.LorriVio.ActionBarButtons
 
             // The specification is reloaded by ID and version; only its ID is used afterwards, to
             // name the file.
-            var spec2 = API.Specification.GetSpecification(spec.ID, spec.Version);
+            var reloadedSpec = API.Specification.GetSpecification(spec.ID, spec.Version);
 
 
             var kccc = new KCCC
@@ -59,18 +59,18 @@ namespace IntegrationKCCC.LorriVio.ActionBarButtons
                 KSSS_TNVED = "Тестовое значение",
                 KSSS_Volume = 123,
                 Ksss = 123,
-    };
+            };
 
             // Personal resolves to the user's Documents folder; the "/" separator is accepted by
             // Windows file APIs.
             var folderDir = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "/JsonKCCCFiles";
 
-            if (!System.IO.Directory.Exists(folderDir))
-                System.IO.Directory.CreateDirectory(folderDir);
+            if (!Directory.Exists(folderDir))
+                Directory.CreateDirectory(folderDir);
 
             // One file per specification ID, so exporting the same specification again overwrites
             // the earlier file instead of adding a new one.
-            var path = string.Format("{0}/KCCC_{1}.json", folderDir, spec2.ID);
+            var path = string.Format("{0}/KCCC_{1}.json", folderDir, reloadedSpec.ID);
 
 
             JsonSerializer serializer = new JsonSerializer();
