@@ -8,21 +8,21 @@ public static class AesExtension
     public static string DecryptString(this string cipherText, string key, byte[] IV)
     {
         // Instantiate a new Aes object to perform string symmetric decryption
-        using Aes encryptor = Aes.Create();
+        using Aes aes = Aes.Create();
 
-        encryptor.Mode = CipherMode.CBC;
+        aes.Mode = CipherMode.CBC;
 
         // Set key and IV
         byte[] aesKey = new byte[32];
         Array.Copy(Encoding.ASCII.GetBytes(key), 0, aesKey, 0, 32);
-        encryptor.Key = aesKey;
-        encryptor.IV = IV;
+        aes.Key = aesKey;
+        aes.IV = IV;
 
         // Instantiate a new MemoryStream object to contain the decrypted bytes
         MemoryStream memoryStream = new MemoryStream();
 
         // Instantiate a new decryptor from our Aes object
-        using ICryptoTransform aesDecryptor = encryptor.CreateDecryptor();
+        using ICryptoTransform aesDecryptor = aes.CreateDecryptor();
 
         // Instantiate a new CryptoStream object to process the data and write it to the 
         // memory stream
