@@ -123,7 +123,7 @@ namespace IntegrationKSSS.Services
 
         private static void FillKsss(IInfoCard infoCardKsss, ref Dictionary<string, string> ksssDictionary)
         {
-            var exceptionInfoFields = new List<string>
+            var excludedInfoFields = new List<string>
             {
                 _ksssInsertInfoField,
                 _ksssStatusInfoField,
@@ -132,7 +132,7 @@ namespace IntegrationKSSS.Services
 
             // Insert and Status control the export itself and are not sent; the null check keeps
             // fields without a short description out of the document.
-            var infoFields = infoCardKsss.InfoFields.Where(c => c.ShortDescription?.Contains(_ksssPrefix) == true && !exceptionInfoFields.Contains(c.ShortDescription));
+            var infoFields = infoCardKsss.InfoFields.Where(c => c.ShortDescription?.Contains(_ksssPrefix) == true && !excludedInfoFields.Contains(c.ShortDescription));
             foreach (var infoField in infoFields)
             {
                 // A null value is sent as an empty string so every listed field appears as a key
